@@ -35,12 +35,17 @@ namespace course_catcher_2020
             InitializeComponent();
         }
 
+        public Form1(string[] args) : this()
+        {
+            this.args = args;
+        }
+
         private void Form1_Load(object sender, EventArgs e)
         {
             string version = "未知版本";
             try
             {
-                version = System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CurrentVersion.ToString();
+                version = deploymentVersion();
             }
             catch (Exception ee)
             {
@@ -81,6 +86,13 @@ namespace course_catcher_2020
             reloadPosition();
 
             tsslMessage.Text = "ok";
+        }
+
+        // 单独的方法：没有 ClickOnce 部署类型的运行环境（如 Mono）在调用时抛出异常，由上面的 catch 接住
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static string deploymentVersion()
+        {
+            return System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CurrentVersion.ToString();
         }
 
         private void initApp()
@@ -554,7 +566,7 @@ namespace course_catcher_2020
         {
             var empty = new List<string>();
             string pathString = Environment.GetEnvironmentVariable("PATH");
-            var sp = pathString.Split(';');
+            var sp = pathString.Split(Path.PathSeparator);
             foreach (var d in sp)
             {
                 var f = Path.Combine(d, name);
@@ -596,6 +608,11 @@ namespace course_catcher_2020
             {
                 MessageBox.Show("没有找到 " + rescatcher + " 文件");
             }
+        }
+
+        private void 退出ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
         }
 
         private void tsmiAppConfig_Click(object sender, EventArgs e)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Guodao;
-using Guodao.IO;
 
 namespace course_catcher_2020.models
 {
