@@ -51,6 +51,18 @@ namespace course_catcher_2020.Tests
         }
 
         [Fact]
+        public void TeacherChosenFromTheRightClickMenuIsWrittenWithId()
+        {
+            var card = NewCard();
+            card.SetFieldValue("instructor", "John Smith; 李明", "edit");
+            var node = new TreeNode("John Smith; 李明") { Name = "instructor" };
+            card.RightClickNode(node);
+            closeEditor();
+            node.ContextMenuStrip.Items[1].PerformClick();
+            Assert.Equal("John Smith; [1,李明]", card.GetFieldValue("instructor"));
+        }
+
+        [Fact]
         public void TeacherChosenAmongNamesakesIsWrittenWithId()
         {
             var card = NewCard();

@@ -262,8 +262,7 @@ namespace course_catcher_2020.models
                 ContextMenuStrip cms = (ContextMenuStrip)menuItem.Owner;
                 // The menu is assumed to be opened from the TreeView that shows the fields. The
                 // selected node's text is what gets copied.
-                TreeView tv = (TreeView)cms.SourceControl;
-                TreeNode selectedNode = tv.SelectedNode;
+                TreeNode selectedNode = menuNode(cms);
 
                 s = selectedNode.Text;
                 System.Windows.Forms.Clipboard.SetData(DataFormats.StringFormat, s);
@@ -601,6 +600,7 @@ namespace course_catcher_2020.models
                             }
                         }
 
+                        cms.Tag = node;
                         node.ContextMenuStrip = cms;
                     }
                     break;
@@ -614,6 +614,7 @@ namespace course_catcher_2020.models
                         hasCMS = true;
                     if (hasCMS)
                     {
+                        GetField(node.Name).cms.Tag = node;
                         node.ContextMenuStrip = GetField(node.Name).cms;
 
                     }
@@ -735,12 +736,20 @@ namespace course_catcher_2020.models
         #endregion
 
         #region 9 右键菜单的菜单项被单击
+        /// <summary>
+        /// 右键菜单所属的节点：显示菜单的 TreeView 中选中的节点；Mono 显示节点菜单时不设置 SourceControl，此时用 RightClickNode 记在菜单上的节点
+        /// </summary>
+        private TreeNode menuNode(ContextMenuStrip cms)
+        {
+            TreeView tv = cms.SourceControl as TreeView;
+            return tv != null ? tv.SelectedNode : cms.Tag as TreeNode;
+        }
+
         private void TeacherMenuItemClick(object sender, EventArgs e)
         {
             ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
             ContextMenuStrip cms = (ContextMenuStrip)menuItem.Owner;
-            TreeView tv = (TreeView)cms.SourceControl;
-            TreeNode selectedNode = tv.SelectedNode;
+            TreeNode selectedNode = menuNode(cms);
 
             startupTeacherEditor(selectedNode, sender.ToString());
         }
