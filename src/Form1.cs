@@ -344,7 +344,7 @@ namespace course_catcher_2020
 
         private void tsslNewResCatcher_Click(object sender, EventArgs e)
         {
-            Process.Start($"http://localhost:3399/IxneRenResCatcher/{ courseEntry.GetFieldValue("rno")}");
+            Shell.Open($"http://localhost:3399/IxneRenResCatcher/{ courseEntry.GetFieldValue("rno")}");
         }
 
         private void tsmiSubjectWeb_Click(object sender, EventArgs e)
@@ -354,7 +354,7 @@ namespace course_catcher_2020
                 var path = Context.subjectSelectPage;
                 if (path != "")
                 {
-                    Process.Start(path);
+                    Shell.Open(path);
                 }
             }
             catch (Exception ee)
@@ -370,7 +370,7 @@ namespace course_catcher_2020
                 var path = Context.apSelectPage;
                 if (path != "")
                 {
-                    Process.Start(path);
+                    Shell.Open(path);
                 }
             }
             catch (Exception ee)
@@ -553,7 +553,7 @@ namespace course_catcher_2020
                 var path = Context.schoolSelectPage;
                 if (path != "")
                 {
-                    Process.Start(path);
+                    Shell.Open(path);
                 }
             }
             catch (Exception ee)
@@ -618,7 +618,7 @@ namespace course_catcher_2020
         private void tsmiAppConfig_Click(object sender, EventArgs e)
         {
             var path = Application.StartupPath;
-            Process.Start(path);
+            Shell.Open(path);
         }
     }
 

@@ -505,7 +505,7 @@ namespace course_catcher_2020.models
                                 && (refUri.Scheme == Uri.UriSchemeHttp || refUri.Scheme == Uri.UriSchemeHttps))
                             {
                                 // Only absolute http or https addresses are opened in the browser.
-                                Process.Start(refUri.AbsoluteUri);
+                                runtime.Shell.Open(refUri.AbsoluteUri);
                             }
                         }
                         catch { }
@@ -559,7 +559,7 @@ namespace course_catcher_2020.models
                     case "ap_category":
                         try
                         {
-                            Process.Start("http://www.course-site.example/edit/apcourse");
+                            runtime.Shell.Open("http://www.course-site.example/edit/apcourse");
                         }
                         catch { }
                         break;
