@@ -9,7 +9,7 @@ It replaces, on one port of this machine:
                           GET /{bucket}/{key} and GET /{key} (the picture host)
   - the select pages:     GET /pages/{name}.html, served from stubs/pages/
 Seeded from the JSON files in stubs/data/; what is saved is kept in memory while it runs.
-Usage: python3 stubs/server.py [port]   (default 8080)
+Usage: python3 stubs/server.py [port ...]   (default 8080; more ports share one store, e.g. 80 for the picture host)
 """
 import base64, hashlib, hmac, json, os, re, sys, threading, uuid
 import xml.etree.ElementTree as ET
@@ -140,7 +140,9 @@ class Handler(BaseHTTPRequestHandler):
 
 
 if __name__ == "__main__":
-    port = int(sys.argv[1]) if len(sys.argv) > 1 else 8080
-    server = ThreadingHTTPServer(("", port), Handler)
-    print("listening on port %d" % port, flush=True)
-    server.serve_forever()
+    ports = [int(p) for p in sys.argv[1:]] or [8080]
+    servers = [ThreadingHTTPServer(("", port), Handler) for port in ports]
+    for server in servers[1:]:
+        threading.Thread(target=server.serve_forever, daemon=True).start()
+    print("listening on port(s) %s" % ", ".join(map(str, ports)), flush=True)
+    servers[0].serve_forever()
