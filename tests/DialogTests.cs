@@ -15,14 +15,16 @@ namespace course_catcher_2020.Tests
         {
             var card = NewCard();
             card.SetFieldValue("description", "old", "edit");
+            string shown = null;
             OnDialog<frmDescription>(f =>
             {
-                Assert.Equal("old", Find<TextBox>(f, "txtDescription").Text);
+                shown = Find<TextBox>(f, "txtDescription").Text;
                 Find<TextBox>(f, "txtDescription").Text = "新简介\r\n第二行";
                 Find<TextBox>(f, "txtDescriptionTranslate").Text = "新中简";
                 Find<Button>(f, "btnOK").PerformClick();
             });
             card.DoubleClickNode(new TreeNode("old") { Name = "description" });
+            Assert.Equal("old", shown);
             Assert.Equal("新简介\r\n第二行", card.GetFieldValue("description"));
             Assert.Equal("新中简", card.GetFieldValue("description_translate"));
 
