@@ -541,6 +541,7 @@ namespace course_catcher_2020
             var ps = PoseSize.GetPosSize("CourseCatcher");
             if (ps != null)
             {
+                this.StartPosition = FormStartPosition.Manual;
                 this.Location = ps.pos;
                 this.Size = ps.size;
             }

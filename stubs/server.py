@@ -3,7 +3,7 @@
 
 It replaces, on one port of this machine:
   - the sign-in service:  POST /api/login/pwd, GET /api/login/mac
-  - the course service:   GET /course/{rno}, POST /course, PUT /course
+  - the course service:   GET /course/{rno}, POST /course (a known rno updates it), PUT /course
   - the teacher service:  GET /teacher/search?name=, GET /teacher/id/{id}, POST /teacher/
   - the object storage:   PUT /{bucket}/{key} (signed as the oss settings of src/App.config say),
                           GET /{bucket}/{key} and GET /{key} (the picture host)
@@ -96,9 +96,8 @@ class Handler(BaseHTTPRequestHandler):
                 rno = data.get("rno")
                 if not rno:
                     return self.answer(400, "没有课程号")
-                if rno in courses:
-                    return self.answer(409, "课程号已存在: " + rno)
-                data["id"] = max([c["id"] for c in courses.values()] + [0]) + 1
+                # 课程号由程序生成：已有的课程号再次 POST 时更新该课程，保留原 id
+                data["id"] = courses[rno]["id"] if rno in courses else max([c["id"] for c in courses.values()] + [0]) + 1
                 courses[rno] = data
                 return self.answer(200, {"result": "success", "id": data["id"]})
             if path == "/teacher/":

@@ -36,8 +36,11 @@ namespace course_catcher_2020.Tests
             var saved = serverCourse(rno);
             Assert.Equal("Operating Systems", (string)saved["coursename"]);
             Assert.Equal("editor", (string)saved["cb_user"]);
-            // a second insert of the same course number comes back as the server's refusal
-            Assert.Contains("课程号已存在", card.Save());
+            // the same new card saved again updates the course it made
+            card.SetFieldValue("memo", "second save", "edit");
+            Assert.Equal("", card.Save());
+            Assert.Equal("second save", (string)serverCourse(rno)["memo"]);
+            Assert.Equal((int)saved["id"], (int)serverCourse(rno)["id"]);
 
             var loaded = NewCard();
             Assert.True(loaded.Load(rno.ToString()));
@@ -139,13 +142,24 @@ namespace course_catcher_2020.Tests
         }
 
         [Fact]
-        public void WindowPositionIsSavedAndReadBack()
+        public void MainWindowOpensAtTheSavedPosition()
         {
             Assert.Null(PoseSize.GetPosSize("NoSuchProgram"));
             PoseSize.SavePosSize(new PoseSize { pos = new Point(40, 50), size = new Size(700, 900) }, "CourseCatcher");
-            var ps = PoseSize.GetPosSize("CourseCatcher");
-            Assert.Equal(new Point(40, 50), ps.pos);
-            Assert.Equal(new Size(700, 900), ps.size);
+            var form = new Form1();
+            try
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(new Point(40, 50), form.Location);
+                Assert.Equal(new Size(700, 900), form.Size);
+            }
+            finally
+            {
+                // Form1_Load 启动的端口 3400 监听随窗口关闭
+                form.Close();
+                Form1.httpListener?.Close();
+            }
         }
     }
 }
