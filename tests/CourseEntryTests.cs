@@ -39,8 +39,9 @@ namespace course_catcher_2020.Tests
             // the same new card saved again updates the course it made
             card.SetFieldValue("memo", "second save", "edit");
             Assert.Equal("", card.Save());
-            Assert.Equal("second save", (string)serverCourse(rno)["memo"]);
-            Assert.Equal((int)saved["id"], (int)serverCourse(rno)["id"]);
+            var resaved = serverCourse(rno);
+            Assert.Equal("second save", (string)resaved["memo"]);
+            Assert.Equal((int)saved["id"], (int)resaved["id"]);
 
             var loaded = NewCard();
             Assert.True(loaded.Load(rno.ToString()));
