@@ -307,7 +307,7 @@ namespace course_catcher_2020
                         }
                         else
                         {
-                            node.Text = val.ToString();
+                            node.Text = val?.ToString();
                         }
                     }
                 }
@@ -459,7 +459,7 @@ namespace course_catcher_2020
             {
                 current_node = selNode;
                 treeView1.SelectedNode = selNode;
-                courseEntry.RightClickNode(selNode);
+                if (e.Button == MouseButtons.Right) courseEntry.RightClickNode(selNode);
                 reBindEntityToTree();
             }
         }
@@ -507,7 +507,7 @@ namespace course_catcher_2020
                 using (StreamWriter writer = new StreamWriter(context.Response.OutputStream))
                 {
                     writer.WriteLine(@"<html><head><meta http-equiv=""Content-Type"" content=""text/html; charset=utf-8""/><title></title></head><body>");
-                    writer.WriteLine("<div>Program ({url}) is RUNNING, Please Close Me.</div>");
+                    writer.WriteLine($"<div>Program ({context.Request.Url.GetLeftPart(UriPartial.Authority)}) is RUNNING, Please Close Me.</div>");
                     writer.WriteLine(@"<script type=""text/javascript"">setTimeout(function(){window.close();},1);</script>");
                     writer.WriteLine(@"</body></html>");
                 }
@@ -532,6 +532,7 @@ namespace course_catcher_2020
             }
             catch (Exception ee)
             {
+                MessageBox.Show("处理网页点击时出错：" + ee.Message);
             }
             reBindEntityToTree();
         }

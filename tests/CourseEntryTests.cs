@@ -51,6 +51,9 @@ namespace course_catcher_2020.Tests
             var updated = serverCourse(rno);
             Assert.Equal("updated", (string)updated["memo"]);
             Assert.Equal((int)saved["id"], (int)updated["id"]);
+            // the loaded card sends its last editor and keeps the creation time
+            Assert.Equal("editor", (string)updated["edit_user"]);
+            Assert.Equal((string)saved["cb_time"], (string)updated["cb_time"]);
         }
 
         [Fact]
@@ -103,6 +106,13 @@ namespace course_catcher_2020.Tests
             card.SetFieldValue("schoolid", data, "drop");
             Assert.Equal("", card.GetFieldValue("dbname"));
             Assert.Equal(1, card.GetFieldValue("schoolid"));
+            // the HTML block may come as text instead of a stream
+            var text = new DataObject();
+            text.SetData(DataFormats.StringFormat, "Deep Learning");
+            text.SetData(DataFormats.Html, html.Replace("ocw.example.edu/ml", "ocw.example.edu/dl"));
+            var card2 = NewCard();
+            card2.SetFieldValue("coursename", text, "drop");
+            Assert.Equal("http://ocw.example.edu/dl", card2.GetFieldValue("refpage"));
         }
 
         [Fact]
@@ -119,6 +129,11 @@ namespace course_catcher_2020.Tests
         [Fact]
         public void LastDraftIsRestoredIntoANewCard()
         {
+            // with no draft saved yet the card stays as it is
+            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "IxneRenCourse", "save.temp.json"));
+            var empty = NewCard();
+            empty.RestoreTemp();
+            Assert.Equal("不限", empty.GetFieldValue("courselevel"));
             var card = NewCard();
             card.SetFieldValue("coursename", "Draft Course", "edit");
             card.SetFieldValue("teachingtime", "2018", "edit");

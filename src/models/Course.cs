@@ -32,6 +32,9 @@ namespace course_catcher_2020.models
         public string refpage { get; set; }
         public int is_ap_rel { get; set; }
         public string ap_category { get; set; }
+        public string cb_user { get; set; }
+        public string cb_time { get; set; }
         public string edit_user { get; set; }
+        public string edit_time { get; set; }
     }
 }

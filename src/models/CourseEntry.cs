@@ -158,6 +158,10 @@ namespace course_catcher_2020.models
             is_ap_rel.data_type = "int";//此处不要去掉，否则转换为json的时候，数字会变为字符串，造成所有课程都要更改
             Fields.Add(is_ap_rel);
             Fields.Add(new CommonField("ap_category", crs.ap_category, "预类", defaultValue: ""));
+            Fields.Add(new CommonField("cb_user", crs.cb_user, null, true, false, defaultValue: ""));
+            Fields.Add(new CommonField("cb_time", crs.cb_time, null, true, false));
+            Fields.Add(new CommonField("edit_user", crs.edit_user, null, true, false));
+            Fields.Add(new CommonField("edit_time", crs.edit_time, null, true, false));
 
             //3 设置课程的右键菜单
             setContextMenuStrip();
@@ -297,11 +301,12 @@ namespace course_catcher_2020.models
         {
             try
             {
-                WebClient client = new WebClient();
-                // This tells a local service on port 3400 to refresh the main view. Any failure is
-                // ignored, so an edit still works when that service is not running.
-                client.DownloadString("http://localhost:3400/refresh");
-                client.Dispose();
+                using (WebClient client = new WebClient())
+                {
+                    // This tells a local service on port 3400 to refresh the main view. Any failure is
+                    // ignored, so an edit still works when that service is not running.
+                    client.DownloadString("http://localhost:3400/refresh");
+                }
             }
             catch { }
 
@@ -643,14 +648,14 @@ namespace course_catcher_2020.models
             {
                 case "school":
                     int i = 1;
-                    int.TryParse(id, out i);
+                    if (!int.TryParse(id, out i)) i = 1;
                     // The display value is "id,text". For example, id "3" and text "Some School"
                     // show as "3,Some School".
                     SetFieldValue("schoolid", i, "web", i + "," + text);
                     break;
                 case "dep":
                     int i2 = 1;
-                    int.TryParse(id, out i2);
+                    if (!int.TryParse(id, out i2)) i2 = 1;
                     SetFieldValue("depid", i2, "web", i2 + "," + text);
                     break;
                 case "dbname":
@@ -689,7 +694,7 @@ namespace course_catcher_2020.models
                 try
                 {
                     Course crs = Newtonsoft.Json.JsonConvert.DeserializeObject<Course>(resp);
-                    if (crs != null && crs.rno != "" && crs.rno != "")
+                    if (crs != null && crs.rno != null && crs.rno != "")
                     {
                         // init rebuilds the whole field list from the loaded course.
                         this.init(crs);
@@ -1150,6 +1155,7 @@ namespace course_catcher_2020.models
         {
             //读出字段名与字段值（字符串）
             List<KeyValuePair<string, string>> kvs = TempSave.Read(this.GetComponentName());
+            if (kvs == null) return;//还没有临时保存的内容
             // Only stored values that are not empty are applied. Fields without a stored entry
             // keep their current value. int fields get a parsed number, and the rest get the
             // stored string.
@@ -1164,7 +1170,7 @@ namespace course_catcher_2020.models
                             // int.MaxValue is used as the marker for a value that should not be
                             // applied.
                             int intVlaue = int.MaxValue;
-                            int.TryParse(kv.Value, out intVlaue);
+                            if (!int.TryParse(kv.Value, out intVlaue)) intVlaue = int.MaxValue;
                             if (intVlaue == int.MaxValue)
                             {
 

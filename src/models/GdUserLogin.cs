@@ -68,7 +68,7 @@ namespace course_catcher_2020.models
         public static void CreateStorePassword(string path, string content)
         {
             // The folder must exist before FileMode.Create, which replaces any existing file.
-            if (!Directory.Exists(Path.GetDirectoryName(path)))
+            if (Path.GetDirectoryName(path) != "" && !Directory.Exists(Path.GetDirectoryName(path)))
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
             FileStream fs = new FileStream(path, System.IO.FileMode.Create);
             byte[] data = new UTF8Encoding().GetBytes(content);

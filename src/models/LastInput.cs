@@ -38,8 +38,7 @@ namespace course_catcher_2020.models
         /// <returns></returns>
         public static List<string> GetValue(string field)
         {
-            // The cache key is lowercased here, but SetValue stores under the original case, so a
-            // mixed-case field can end up with two entries.
+            // The cache key is the lowercased field name, here and in SetValue.
             string key = field.ToLower();
             if (dict.ContainsKey(key))
             {
@@ -69,15 +68,14 @@ namespace course_catcher_2020.models
                 return;
             }
             var list = GetValue(field);
-            // Contains compares the object, not its string, so a non-string value is always
-            // inserted again.
-            if (!list.Contains(val))
+            // Values are kept and compared as text.
+            if (!list.Contains(val.ToString()))
             {
                 // Newest value goes first; Save keeps only the first ten lines.
                 list.Insert(0, val.ToString());
             }
 
-            dict[field] = list;
+            dict[field.ToLower()] = list;
         }
 
         /// <summary>

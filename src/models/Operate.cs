@@ -29,8 +29,10 @@ namespace course_catcher_2020.models
             if (idata.GetDataPresent(DataFormats.Html))
             {
                 string htmlstr = "";
-                // Null if the data is not a MemoryStream, which would throw on the next line.
-                MemoryStream msHtml = idata.GetData("Html Format") as MemoryStream;
+                // The HTML block comes either as text or as a MemoryStream of UTF-8 bytes.
+                object html = idata.GetData("Html Format");
+                if (html is string) return ((string)html).Trim();
+                MemoryStream msHtml = html as MemoryStream;
                 msHtml.Position = 0;
                 byte[] buffer = new byte[msHtml.Length];
                 msHtml.Read(buffer, 0, (int)msHtml.Length);

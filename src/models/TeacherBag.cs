@@ -79,24 +79,26 @@ namespace course_catcher_2020.models
         {
             try
             {                
-                WebClient wc = new WebClient();
-                byte[] bs;
-                try
+                using (WebClient wc = new WebClient())
                 {
-                    string picUrl = "http://img.photohost.example/metel/teacher/" + uuid;
-                    bs = wc.DownloadData(picUrl);
-                }
-                catch
-                {
-                    // Fallback path groups photos by the first two characters of the uuid; a uuid
-                    // shorter than two throws and returns null.
-                    string picUrl = "http://img.photohost.example/person/" + uuid.Substring(0,2) + "/" + uuid;
-                    bs = wc.DownloadData(picUrl);
-                }
-                if(bs!=null)
-                {
-                    Bitmap bit = new Bitmap(new MemoryStream(bs));
-                    return bit;
+                    byte[] bs;
+                    try
+                    {
+                        string picUrl = "http://img.photohost.example/metel/teacher/" + uuid;
+                        bs = wc.DownloadData(picUrl);
+                    }
+                    catch
+                    {
+                        // Fallback path groups photos by the first two characters of the uuid; a uuid
+                        // shorter than two throws and returns null.
+                        string picUrl = "http://img.photohost.example/person/" + uuid.Substring(0,2) + "/" + uuid;
+                        bs = wc.DownloadData(picUrl);
+                    }
+                    if(bs!=null)
+                    {
+                        Bitmap bit = new Bitmap(new MemoryStream(bs));
+                        return bit;
+                    }
                 }
             }
             catch
