@@ -23,9 +23,6 @@ namespace course_catcher_2020.models
 
         private static string getFile(string field)
         {
-
-            char sp = Path.DirectorySeparatorChar;
-            string sp2 = sp.ToString();
             string dirApp = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             var file = Path.Combine(dirApp, programName, field + ".last.txt");
             return file;
@@ -46,7 +43,7 @@ namespace course_catcher_2020.models
             }
             else
             {
-                var list = getDistValue(field);
+                var list = getDiskValue(field);
                 dict.Add(key, list);
                 return list;
             }
@@ -90,7 +87,7 @@ namespace course_catcher_2020.models
         }
 
 
-        private static List<string> getDistValue(string field)
+        private static List<string> getDiskValue(string field)
         {
             var file = getFile(field);
             if (File.Exists(file))

@@ -45,8 +45,6 @@ namespace course_catcher_2020.models
 
         private static string getFile(string courseType)
         {
-            char sp = Path.DirectorySeparatorChar;
-            string sp2 = sp.ToString();
             string dirApp = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             // Folder is named by courseType directly under ApplicationData, not under the program
             // name.
