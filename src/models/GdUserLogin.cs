@@ -28,7 +28,7 @@ namespace course_catcher_2020.models
             var x = JsonConvert.DeserializeObject<GDUser>(rs);
             // Role below 65536 is rejected even with a token, so user stays unchanged on any
             // failed login.
-            if (x != null && x.token != null && x.token != "" && Int32.Parse(x.role+"") >= 65536)
+            if (x != null && x.token != null && x.token != "" && x.role >= 65536)
             {
                 user = x;
                 return true;
@@ -83,7 +83,7 @@ namespace course_catcher_2020.models
             var gu = authUrl + "/api/login/mac?mac=" + mac + "&clientId=" + clientId;
             String rs = Guodao.Net.RESTful.Get(gu);
             var x = JsonConvert.DeserializeObject<GDUser>(rs);
-            if (x != null && x.token != null && x.token != "" && Int32.Parse(x.role + "") >= 65536)
+            if (x != null && x.token != null && x.token != "" && x.role >= 65536)
             {
                 user = x;
                 return true;
