@@ -17,9 +17,7 @@ namespace course_catcher_2020.models
         static string sp;
         static PoseSize()
         {
-
-            char sp1= Path.DirectorySeparatorChar;
-            sp = sp1.ToString();
+            sp = Path.DirectorySeparatorChar.ToString();
         }
 
         public static void SavePosSize(PoseSize ps, string programName)
