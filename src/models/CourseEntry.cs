@@ -1169,15 +1169,15 @@ namespace course_catcher_2020.models
                         {
                             // int.MaxValue is used as the marker for a value that should not be
                             // applied.
-                            int intVlaue = int.MaxValue;
-                            if (!int.TryParse(kv.Value, out intVlaue)) intVlaue = int.MaxValue;
-                            if (intVlaue == int.MaxValue)
+                            int intValue = int.MaxValue;
+                            if (!int.TryParse(kv.Value, out intValue)) intValue = int.MaxValue;
+                            if (intValue == int.MaxValue)
                             {
 
                             }
                             else
                             {
-                                f.value = intVlaue;
+                                f.value = intValue;
                             }
                         }
                         else
