@@ -392,8 +392,8 @@ namespace course_catcher_2020.models
             List<InsertFieldWithValue> arr = fieldMiddleWare(fieldName, v, fromEvent);
             if (refPage.IsNotEmpty())
             {
-                // refpage is added with overwrite allowed, so a drop always records the latest
-                // source page.
+                // refpage is added without overwrite, so a drop records the source page only while
+                // the field is empty; the first drop's page stays.
                 arr.Add(new InsertFieldWithValue("refpage", refPage, true, false));
             }
             foreach (InsertFieldWithValue y in arr)
@@ -427,7 +427,7 @@ namespace course_catcher_2020.models
                     {
                         object v1 = fld.value;
                         // Without allowCover, a field that already has a value is left unchanged.
-                        // A non-empty name or teaching time is therefore only filled in once.
+                        // A source page (refpage) is therefore only filled in once.
                         if (v1.IsEmpty())
                         {//如果不允许覆盖,且该字段的现有值为空，则设置该字段的值
                             if (fld.data_type == "string"&& y.value != null)
@@ -771,8 +771,8 @@ namespace course_catcher_2020.models
             switch (fieldName.ToLower())
             {
                 case "coursename":
-                    // allowCover is false here, so in SetFieldValue the name is written only while
-                    // the field is empty. The derived firstletter and year entries do overwrite.
+                    // allowCover is true here, so in SetFieldValue the name is overwritten. The
+                    // derived firstletter entry overwrites too.
                     arr.Add(new InsertFieldWithValue(fieldName, value, false, true));
                     if (rFirstLetter.IsMatch(value.ToString()))
                     {
@@ -792,9 +792,9 @@ namespace course_catcher_2020.models
                         int year = 0;
                         if (int.TryParse(yearStr, out year))
                         {
-                            // A year is taken only when it is after 1970 and earlier than five
-                            // years past the current year. For example, in 2024 the values 1971 to
-                            // 2028 are accepted. The first four-digit run in the text is used, so
+                            // A year is taken only when it is after 1970 and at most five years
+                            // past the current year. For example, in 2024 the values 1971 to
+                            // 2029 are accepted. The first four-digit run in the text is used, so
                             // "Fall 2019-2020" gives 2019.
                             if (year > 1970 && year < DateTime.Now.Year + 6)
                             {
