@@ -30,8 +30,8 @@ namespace course_catcher_2020
             this.退出ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiSave = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiResource = new System.Windows.Forms.ToolStripMenuItem();
-            this.tsslNewResCatcher = new System.Windows.Forms.ToolStripMenuItem();
-            this.tsslOldResCatcher = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiNewResCatcher = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiOldResCatcher = new System.Windows.Forms.ToolStripMenuItem();
             this.网站ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiSchoolWeb = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiSubjectWeb = new System.Windows.Forms.ToolStripMenuItem();
@@ -163,26 +163,26 @@ namespace course_catcher_2020
             // tsmiResource
             // 
             this.tsmiResource.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.tsslNewResCatcher,
-            this.tsslOldResCatcher});
+            this.tsmiNewResCatcher,
+            this.tsmiOldResCatcher});
             this.tsmiResource.Name = "tsmiResource";
             this.tsmiResource.Size = new System.Drawing.Size(74, 38);
             this.tsmiResource.Text = "资源";
             this.tsmiResource.Click += new System.EventHandler(this.tsmiResource_Click);
             // 
-            // tsslNewResCatcher
+            // tsmiNewResCatcher
             // 
-            this.tsslNewResCatcher.Name = "tsslNewResCatcher";
-            this.tsslNewResCatcher.Size = new System.Drawing.Size(256, 38);
-            this.tsslNewResCatcher.Text = "新版资源工具";
-            this.tsslNewResCatcher.Click += new System.EventHandler(this.tsslNewResCatcher_Click);
+            this.tsmiNewResCatcher.Name = "tsmiNewResCatcher";
+            this.tsmiNewResCatcher.Size = new System.Drawing.Size(256, 38);
+            this.tsmiNewResCatcher.Text = "新版资源工具";
+            this.tsmiNewResCatcher.Click += new System.EventHandler(this.tsmiNewResCatcher_Click);
             // 
-            // tsslOldResCatcher
+            // tsmiOldResCatcher
             // 
-            this.tsslOldResCatcher.Name = "tsslOldResCatcher";
-            this.tsslOldResCatcher.Size = new System.Drawing.Size(256, 38);
-            this.tsslOldResCatcher.Text = "旧版资源工具";
-            this.tsslOldResCatcher.Click += new System.EventHandler(this.tsslOldResCatcher_Click);
+            this.tsmiOldResCatcher.Name = "tsmiOldResCatcher";
+            this.tsmiOldResCatcher.Size = new System.Drawing.Size(256, 38);
+            this.tsmiOldResCatcher.Text = "旧版资源工具";
+            this.tsmiOldResCatcher.Click += new System.EventHandler(this.tsmiOldResCatcher_Click);
             // 
             // 网站ToolStripMenuItem
             // 
@@ -357,9 +357,9 @@ namespace course_catcher_2020
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
         private System.Windows.Forms.ToolStripStatusLabel tsslTimer;
         private System.Windows.Forms.Timer timer1;
-        private System.Windows.Forms.ToolStripMenuItem tsslNewResCatcher;
+        private System.Windows.Forms.ToolStripMenuItem tsmiNewResCatcher;
         private System.Windows.Forms.ToolStripMenuItem tsmiSchoolWeb;
-        private System.Windows.Forms.ToolStripMenuItem tsslOldResCatcher;
+        private System.Windows.Forms.ToolStripMenuItem tsmiOldResCatcher;
         private System.Windows.Forms.ToolStripMenuItem 配置ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem tsmiSelectServer;
         private System.Windows.Forms.ToolStripMenuItem tsmiAppConfig;

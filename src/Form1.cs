@@ -342,7 +342,7 @@ namespace course_catcher_2020
         {
         }
 
-        private void tsslNewResCatcher_Click(object sender, EventArgs e)
+        private void tsmiNewResCatcher_Click(object sender, EventArgs e)
         {
             Shell.Open($"http://localhost:3399/IxneRenResCatcher/{ courseEntry.GetFieldValue("rno")}");
         }
@@ -590,7 +590,7 @@ namespace course_catcher_2020
             return "\"" + value + new string('\\', trailing) + "\"";
         }
 
-        private void tsslOldResCatcher_Click(object sender, EventArgs e)
+        private void tsmiOldResCatcher_Click(object sender, EventArgs e)
         {
             string rescatcher = "ResCatcher.exe";
             var rescatcherpath = findExecutePath(rescatcher);

@@ -42,7 +42,7 @@ namespace course_catcher_2020.Tests
             try
             {
                 var form = new Form1();
-                click(form, "tsslOldResCatcher");
+                click(form, "tsmiOldResCatcher");
                 for (int i = 0; i < 100 && !File.Exists(log); i++) Thread.Sleep(100);
                 var card = (CourseEntry)typeof(Form1).GetField("courseEntry", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 Assert.Equal(new[] { "user=" + Context.user.userId, "type=ixneren_course", "rno=" + card.GetFieldValue("rno") }, File.ReadAllLines(log));
