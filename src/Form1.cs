@@ -28,7 +28,7 @@ namespace course_catcher_2020
         private BackgroundWorker backgroundWorker1;
 
         int savePassedSecond = 0;
-        private Point pi = new Point();
+        private Point mouseDownPoint = new Point();
 
         public Form1()
         {
@@ -437,7 +437,7 @@ namespace course_catcher_2020
 
         private void treeView1_DoubleClick(object sender, EventArgs e)
         {
-            var selNode = treeView1.GetNodeAt(pi);
+            var selNode = treeView1.GetNodeAt(mouseDownPoint);
             if (selNode == null) return;
             current_node = selNode;
             treeView1.SelectedNode = selNode;
@@ -453,8 +453,8 @@ namespace course_catcher_2020
 
         private void treeView1_MouseDown(object sender, MouseEventArgs e)
         {
-            pi = new Point(e.X, e.Y);
-            var selNode = treeView1.GetNodeAt(pi);
+            mouseDownPoint = new Point(e.X, e.Y);
+            var selNode = treeView1.GetNodeAt(mouseDownPoint);
             if (selNode != null)
             {
                 current_node = selNode;
