@@ -278,7 +278,6 @@ namespace course_catcher_2020
 
         private void reBindEntityToTree(string nodeName = "", string nodeText = "")
         {
-            var cfs = courseEntry.ShowableFields();
             foreach (TreeNode node in treeView1.Nodes)
             {
                 var name = node.Name;
@@ -415,10 +414,7 @@ namespace course_catcher_2020
 
         private void treeView1_DragDrop(object sender, DragEventArgs e)
         {
-            Point po = new Point(0, 0);
-            po.X = e.X;
-            po.Y = e.Y;
-            po = treeView1.PointToClient(po);
+            Point po = treeView1.PointToClient(new Point(e.X, e.Y));
             TreeNode node = treeView1.GetNodeAt(po);
             if (node == null) return;
             current_node = node;
@@ -478,11 +474,9 @@ namespace course_catcher_2020
 
         private void saveUI()
         {
-            var location = Location;
-            var size = Size;
             var ps = new PoseSize();
-            ps.pos = location;
-            ps.size = size;
+            ps.pos = Location;
+            ps.size = Size;
             PoseSize.SavePosSize(ps, "CourseCatcher");
         }
 
