@@ -65,7 +65,7 @@ namespace course_catcher_2020.models
             }
             try
             {
-                var rs = Guodao.Net.RESTful.Post(teacherUrl + "/", true, dict);
+                Guodao.Net.RESTful.Post(teacherUrl + "/", true, dict);
                 return "";
             }
             catch (Exception e)
